@@ -59,7 +59,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 	//
 	private sc_car carS;
 	//
-	private sc_button_sono_pressato throttleS;
+	private sc_button_pressed throttleS;
 	private bool playing;
 	//
 	public GameObject totem;
@@ -90,7 +90,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		masterS = masterMesh.GetComponent<tk2dTextMesh>();
 		nicknameS = nicknameMesh.GetComponent<tk2dTextMesh>();
 		//
-		throttleS = throttle.GetComponent<sc_button_sono_pressato>();
+		throttleS = throttle.GetComponent<sc_button_pressed>();
 		nicknameS.text = toolz.nickname;
 		if (!offline)
 		{

@@ -27,7 +27,7 @@ public class sc_state_machine_best_lap : MonoBehaviour
     // xprolify
     private bool flipFlop;
 	public GameObject mainframe;
-	private sc_mainframe_best_lap mainframeS;
+	private sc_mainframe_best_lap_dob mainframeS;
 	public GameObject ztools;
 	private sc_tools toolz;
 	
@@ -42,7 +42,7 @@ public class sc_state_machine_best_lap : MonoBehaviour
         uiParent = new Transform[ui.Length];
 		
 		toolz = ztools.GetComponent<sc_tools>();
-		mainframeS = mainframe.GetComponent<sc_mainframe_best_lap>();
+		mainframeS = mainframe.GetComponent<sc_mainframe_best_lap_dob>();
 		toolz.CallFBInit();
 		
         stato = 0;

@@ -52,11 +52,11 @@ public class sc_state_machine_best_lap_dob : MonoBehaviour {
 			// under the GUI camera.
 			while(n < uiParent.Length){
 				uiParent[n] = _GUI;
+				uiPos[n] = toolz.noPos;
 				n+=1;
 			}
-			// Only panels 0 to 4 get an anchor. Any other uiPos stays null, and PlaceUI reads it
-			// as toolz.center-less anchor, so it compares unequal to noPos and then fails on
-			// .position.
+			// Only panels 0 to 4 get an anchor of their own. Every other uiPos keeps noPos from the
+			// loop above, so PlaceUI shows those panels where they already are.
 			uiPos[0] = toolz.center;
 			uiPos[1] = toolz.center;
 			uiPos[2] = toolz.center;

@@ -74,14 +74,16 @@ public class sc_state_machine_taptrebis : MonoBehaviour {
 			
 			paid=versionmS.paid;
 		
-		// Both arrays match ui in length. Only entries 0 to 2 get an anchor and the GUI camera as
-		// parent; the rest are parented to _GUI. The states below index ui up to 21.
+		// Both arrays match ui in length. Only entries 0 to 2 get an anchor of their own and the GUI
+		// camera as parent; the rest keep noPos (PlaceUI shows them in place) and the _GUI parent.
+		// The states below index ui up to 21.
 		uiPos=new Transform[ui.Length];
 		uiParent=new Transform[ui.Length];
 	
 		n=0;
 		while (n<uiParent.Length){	
 			uiParent[n]=_GUI;
+			uiPos[n]=toolz.noPos;
 			n++;
 		}
 			

@@ -355,7 +355,7 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 		orarioBastaUltimi = 0f;
 		durataQualificazione = 0;
 		giriGara = 0;
-		mainframe.GetComponent<sc_mainframe_best_lap>().Reset();
+		mainframe.GetComponent<sc_mainframe_best_lap_dob>().Reset();
 	}
 	
 	/// <summary>
