@@ -85,7 +85,7 @@ namespace UnityEngine
 			for (Type t = da.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized) continue;
+					if ((f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
 					// Scripts keep public and [SerializeField] fields; the engine's components keep all.
 					if (t.Assembly != motore && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
 					f.SetValue(a, Rimappa(f.GetValue(da), mappa));
@@ -151,6 +151,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public T[] GetComponents<T>() where T : Component { return componenti.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type tipo)
