@@ -114,12 +114,12 @@ public static partial class Scene
 	/// <summary>The chart board: rows "ruler_N" (pru/p_posizione, pru/p_punti, zin_photo/Photo) down its panel, in the world's view.</summary>
 	public static GameObject Tabellone(string nome, int righe, Transform padre)
 	{
-		GameObject riga = Bottone("ruler", Vector3.zero, new Vector3(5, 0.8f, 0.1f));
+		GameObject riga = Bottone("ruler", Vector3.zero, new Vector3(5, 0.5f, 0.1f));
 		riga.AddComponent<sc_button_pressed>();
 		Transform pru = Oggetto("pru", Vector3.zero, riga.transform).transform;
 		Scritta("p_posizione", new Vector3(-2, 0, 0), pru);
 		Scritta("p_punti", new Vector3(1, 0, 0), pru);
-		Sagoma("Photo", new Vector3(2, 0, 0), new Vector3(0.6f, 0.6f, 0.1f), Oggetto("zin_photo", Vector3.zero, riga.transform).transform);
+		Sagoma("Photo", new Vector3(2, 0, 0), new Vector3(0.4f, 0.4f, 0.1f), Oggetto("zin_photo", Vector3.zero, riga.transform).transform);
 		Motore.Prefab(riga);
 		GameObject board = Sagoma(nome, Vector3.zero, new Vector3(6, 6, 0.1f), padre);
 		sc_chart_manager_taptre chart = board.AddComponent<sc_chart_manager_taptre>();

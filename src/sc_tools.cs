@@ -103,6 +103,9 @@ public class sc_tools : MonoBehaviour {
 			riga -= 1;
 		}
 		chart.classificaPunti[riga] = points;
+		// la riga nuova parte senza foto, finché WebcamSnapshotChart non gliene dà una
+		chart.materialScore[riga] = new Material(chart.materialScore[riga]);
+		chart.materialScore[riga].mainTexture = null;
 	}
 
 	public void ChartBoardRefresh () {
@@ -119,9 +122,7 @@ public class sc_tools : MonoBehaviour {
 		Texture2D foto = new Texture2D(webcam.width, webcam.height);
 		foto.SetPixels(webcam.GetPixels());
 		foto.Apply();
-		Material m = new Material(chart.materialScore[riga]);
-		m.mainTexture = foto;
-		chart.materialScore[riga] = m;
+		chart.materialScore[riga].mainTexture = foto;
 	}
 	#endregion
 

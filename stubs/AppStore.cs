@@ -7,8 +7,11 @@ public static class AppStore
 
 	public static bool IsPurchased(string prodotto) { return comprati.Contains(prodotto); }
 
-	/// <summary>For tests only: no start, scene or setting calls it.</summary>
-	public static void TestSetPurchased(string prodotto) { comprati.Add(prodotto); }
-
-	internal static void Azzera() { comprati.Clear(); }
+	/// <summary>For tests only: no start, scene or setting calls it. It outlasts a scene's loading, so a test sets it
+	/// back when done.</summary>
+	public static void TestSetPurchased(string prodotto, bool comprato)
+	{
+		if (comprato) comprati.Add(prodotto);
+		else comprati.Remove(prodotto);
+	}
 }
