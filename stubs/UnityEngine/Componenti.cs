@@ -37,7 +37,8 @@ namespace UnityEngine
 		public bool Vede(Vector3 p)
 		{
 			Vector3 s = WorldToScreenPoint(p);
-			return s.z >= nearClipPlane && s.z <= farClipPlane && s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height;
+			// Half a pixel of slack, so a point on the view's edge counts as seen.
+			return s.z >= nearClipPlane && s.z <= farClipPlane && s.x >= -0.5f && s.x <= Screen.width + 0.5f && s.y >= -0.5f && s.y <= Screen.height + 0.5f;
 		}
 	}
 
