@@ -71,13 +71,13 @@ public static partial class Scene
 
 	/// <summary>
 	/// What every state machine runs on: "Main Camera" (tagged MainCamera, at (0,0,-10) looking at the world round
-	/// the origin), the orthographic GUI camera far off at x 1000, "ztools" with its anchors and noPos, and the
+	/// the origin), the orthographic GUI camera "cameraGui" far off at x 1000, "ztools" with its anchors and noPos, and the
 	/// version manager.
 	/// </summary>
 	public static sc_tools Strumenti()
 	{
 		Telecamera("Main Camera", new Vector3(0, 0, -10), 60).gameObject.tag = "MainCamera";
-		Camera gui = Telecamera("Camera GUI", new Vector3(1000, 0, -10), 60);
+		Camera gui = Telecamera("cameraGui", new Vector3(1000, 0, -10), 60);
 		gui.orthographic = true;
 		sc_tools toolz = Oggetto("ztools", Vector3.zero).AddComponent<sc_tools>();
 		toolz.cameraGui = gui;
