@@ -137,4 +137,30 @@ public static partial class Scene
 		for (int i = 0; i < quanti; i++) ui[i] = Sagoma("ui_" + i, new Vector3(0, 0, 1), new Vector3(4, 3, 0.1f), gui).transform;
 		return ui;
 	}
+
+	/// <summary>
+	/// The screen set that TapTre, Zombie Beat and the quiz share: the chart ("_state_machine"), the panels under _GUI
+	/// with the chart board at 10, the record line at 13 and the nickname shown at 17, and nickname fields at campi.
+	/// </summary>
+	public static Transform[] SchermateConClassifica(int quanti, sc_tools toolz, params int[] campi)
+	{
+		Classifica();
+		Transform gui = Oggetto("_GUI", Vector3.zero).transform;
+		Transform[] ui = Schermate(quanti, gui);
+		GameObject.Destroy(ui[10].gameObject);
+		ui[10] = Tabellone("tabellone", 10, gui).transform;
+		ui[13].gameObject.AddComponent<tk2dTextMesh>();
+		ui[17].gameObject.AddComponent<tk2dTextMesh>();
+		ui[17].gameObject.AddComponent<sc_nickname_insert>();
+		foreach (int i in campi) CampoTesto(ui[i], ui[i].name, toolz);
+		return ui;
+	}
+
+	/// <summary>A panel that takes typed text (sc_input_field_manager) in its own tk2dTextMesh.</summary>
+	public static void CampoTesto(Transform pannello, string nome, sc_tools toolz)
+	{
+		pannello.name = nome;
+		pannello.gameObject.AddComponent<tk2dTextMesh>();
+		pannello.gameObject.AddComponent<sc_input_field_manager>().ztools = toolz.gameObject;
+	}
 }

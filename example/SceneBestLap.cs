@@ -50,23 +50,15 @@ public static partial class Scene
 	static void BestLapDob()
 	{
 		sc_tools toolz = Strumenti();
-		Classifica();
-		Transform gui = Oggetto("_GUI", Vector3.zero).transform;
 		sc_state_machine_best_lap_dob sm = Oggetto("_main_state_machine", Vector3.zero).AddComponent<sc_state_machine_best_lap_dob>();
 		sm.gameObject.AddComponent<AudioSource>();
-		sm.ui = Schermate(31, gui);
-		sm._GUI = gui;
+		// 1 nickname, 2 quiz, 3 HUD, 4 totem, 10 chart, 13 photo message, 17 nickname shown, 21 help field
+		sm.ui = SchermateConClassifica(31, toolz, 1, 21);
+		sm._GUI = sm.ui[0].parent;
 		sm.ztools = toolz.gameObject;
 		sm.versionManager = GameObject.Find("versionManager");
 		sm.cameraMain = Camera.main;
 		sm.cameraPosizioni = PosizioniCamera();
-		// 1 nickname, 2 quiz, 3 HUD, 4 totem, 10 chart, 13 photo message, 17 nickname shown, 21 help field
-		CampoTesto(sm.ui[1], "campoNickname", toolz);
-		Tabellone("classifica", 10, sm.ui[10]);
-		sm.ui[13].gameObject.AddComponent<tk2dTextMesh>();
-		sm.ui[17].gameObject.AddComponent<tk2dTextMesh>();
-		sm.ui[17].gameObject.AddComponent<sc_nickname_insert>();
-		CampoTesto(sm.ui[21], "campoAiuto", toolz);
 		sm.ui[2].name = "quiz";
 		Material[] vernici = { Materiale("rosso"), Materiale("blu") };
 		sc_mainframe_best_lap_dob mf = Mainframe(toolz, sm.gameObject, Totem(sm.ui[4], toolz, vernici, new Vector3(-8.9f, -9.2f, 0)), sm.ui[3], vernici);
@@ -80,14 +72,6 @@ public static partial class Scene
 		quiz.sbagliatoSound = Suono("sbagliato");
 		quiz.tempoMaxRisposta = 10;
 		quiz.parametroSpinta = 1;
-	}
-
-	/// <summary>A panel that takes typed text (sc_input_field_manager) in its own tk2dTextMesh.</summary>
-	static void CampoTesto(Transform pannello, string nome, sc_tools toolz)
-	{
-		pannello.name = nome;
-		pannello.gameObject.AddComponent<tk2dTextMesh>();
-		pannello.gameObject.AddComponent<sc_input_field_manager>().ztools = toolz.gameObject;
 	}
 
 	/// <summary>

@@ -39,16 +39,7 @@ public static partial class Scene
 	{
 		sc_tools toolz = Strumenti();
 		Camera[] posizioni = PosizioniCamera();
-		Classifica();
-		Transform gui = Oggetto("_GUI", Vector3.zero).transform;
-		Transform[] ui = Schermate(22, gui);
-		ui[10].gameObject.SetActive(false);
-		ui[10] = Tabellone("tabellone", 10, gui).transform;
-		ui[4].gameObject.AddComponent<tk2dTextMesh>();
-		ui[4].gameObject.AddComponent<sc_input_field_manager>().ztools = toolz.gameObject;
-		ui[13].gameObject.AddComponent<tk2dTextMesh>();
-		ui[17].gameObject.AddComponent<tk2dTextMesh>();
-		ui[17].gameObject.AddComponent<sc_nickname_insert>();
+		Transform[] ui = SchermateConClassifica(22, toolz, 4);
 		TextMesh punteggio = Scritta("comunicazione_score", new Vector3(0, 1, -0.1f), ui[7]);
 
 		GameObject palla = Bottone("ball", Vector3.zero, Vector3.one);
@@ -67,7 +58,7 @@ public static partial class Scene
 		main.AddComponent<AudioSource>().clip = Suono("musica");
 		sc_state_machine_taptrebis sm = main.AddComponent<sc_state_machine_taptrebis>();
 		sm.ui = ui;
-		sm._GUI = gui;
+		sm._GUI = ui[0].parent;
 		sm.cameraMain = Camera.main;
 		sm.cameraPosizioni = posizioni;
 		sm.comunicazioneScore = punteggio.gameObject;

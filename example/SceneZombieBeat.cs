@@ -10,14 +10,7 @@ public static partial class Scene
 	{
 		sc_tools toolz = Strumenti();
 		Camera[] posizioni = PosizioniCamera();
-		Classifica();
-		Transform gui = Oggetto("_GUI", Vector3.zero).transform;
-		Transform[] ui = Schermate(35, gui);
-		Object.Destroy(ui[10].gameObject); // al suo posto il tabellone
-		ui[10] = Tabellone("tabellone", 10, gui).transform;
-		foreach (int i in new[] { 13, 14, 17, 21 }) ui[i].gameObject.AddComponent<tk2dTextMesh>();
-		foreach (int i in new[] { 14, 21 }) ui[i].gameObject.AddComponent<sc_input_field_manager>().ztools = toolz.gameObject;
-		ui[17].gameObject.AddComponent<sc_nickname_insert>();
+		Transform[] ui = SchermateConClassifica(35, toolz, 14, 21);
 
 		// il gioco: tre zombie che camminano verso la camera, le mascelle sputafuoco e il taj
 		sc_zombie_manager zombie = Oggetto("zombieManager", new Vector3(0, 0, 5)).AddComponent<sc_zombie_manager>();
@@ -46,7 +39,7 @@ public static partial class Scene
 		main.AddComponent<AudioSource>().clip = Suono("musica");
 		sc_state_machine_zombie_beat sm = main.AddComponent<sc_state_machine_zombie_beat>();
 		sm.ui = ui;
-		sm._GUI = gui;
+		sm._GUI = ui[0].parent;
 		sm.cameraMain = GameObject.Find("Main Camera").GetComponent<Camera>();
 		sm.cameraPosizioni = posizioni;
 		sm.comunicazioneScore = Scritta("comunicazioneScore", new Vector3(0, 1, -0.1f), ui[7]).gameObject;
