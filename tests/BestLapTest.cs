@@ -50,7 +50,18 @@ public class BestLapTest
 		Assert.Equal("100 %", T("tachimetroPower"));
 		Gioco.Fai("release up", "frames 4");
 		Assert.Equal(200, Auto.power);
-		Gioco.Fai("hold space", "frames 400", "release space", "frames 30");
+		// laps add up into the car's record
+		sc_car_broadcast record = Mf.car.GetComponent<sc_car_broadcast>();
+		double somma = 0;
+		Gioco.Fai("hold space");
+		for (int f = 0, giri = 0; f < 400; f++, giri = record.giri)
+		{
+			Gioco.Fai("frames 1");
+			if (record.giri > giri) somma += record.lastLap;
+		}
+		Assert.True(record.giri >= 2);
+		Assert.Equal(somma, record.totalTimeLaps, 4);
+		Gioco.Fai("release space", "frames 30");
 		sc_car c = Auto;
 		Assert.True(c.bestLap > 0 && c.lastLap >= c.bestLap && c.kmTotali > 0.4f);
 		Assert.Equal("  Best Lap : " + Tempo(c.bestLap), T("bestLapMesh"));

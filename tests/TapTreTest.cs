@@ -113,6 +113,21 @@ public class TapTreTest
 	}
 
 	[Fact]
+	public void LeAncoreIncornicianoLaVistaDellaCameraGui()
+	{
+		Gioco.Carica("taptre");
+		Camera gui = Gioco.Di<Camera>("cameraGui");
+		Transform[] ancore = { Tools.center, Tools.centerUp, Tools.centerDown, Tools.upLeft, Tools.upRight, Tools.downLeft, Tools.downRight };
+		float[] x = { 640, 640, 640, 0, 1280, 0, 1280 }, y = { 360, 720, 0, 720, 720, 0, 0 };
+		for (int i = 0; i < ancore.Length; i++)
+		{
+			Vector3 s = gui.WorldToScreenPoint(ancore[i].position);
+			Assert.Equal(x[i], s.x, 2);
+			Assert.Equal(y[i], s.y, 2);
+		}
+	}
+
+	[Fact]
 	public void Job4_TabelloneRigheOrdinateEUnTocco()
 	{
 		Gioco.Carica("taptrebis");

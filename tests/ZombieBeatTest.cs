@@ -101,20 +101,19 @@ public class ZombieBeatTest
 	}
 
 	[Theory]
-	[InlineData(false, "0 0 0 1 0 0")]
-	[InlineData(true, "0 0 0 0 0 0")]
+	[InlineData(false, "0 0 1 0 0")]
+	[InlineData(true, "0 0 0 0 0")]
 	public void InterstitialUscendoDallaClassificaOgniInterstitialOgniSoloSeNonPagato(bool pagato, string attesi)
 	{
 		AppStore.TestSetPurchased("full_version", pagato);
 		try
 		{
 			Menu();
+			// a play counts at its start and each leaving of the chart counts: the third count brings the ad
+			string[] gioca = { Vai(1000), "frames 2", Vai(4950), "frames 2" }, classifica = { Vai(700), "frames 2", "key escape", "frames 3" };
 			var visti = new System.Collections.Generic.List<int>();
-			for (int i = 0; i < 3; i++)
-			{
-				visti.Add(Conta("[ads] interstitial", Vai(1000), "frames 2", Vai(4950), "frames 2"));
-				visti.Add(Conta("[ads] interstitial", Vai(700), "frames 2", "key escape", "frames 3"));
-			}
+			foreach (string[] passo in new[] { gioca, classifica, classifica, gioca, classifica })
+				visti.Add(Conta("[ads] interstitial", passo));
 			Assert.Equal(attesi, string.Join(" ", visti));
 			Assert.True(Attivo("ui_0"));
 		}
