@@ -139,8 +139,10 @@ public class sc_state_machine_best_lap : MonoBehaviour
 					}
 					if (timerTalrovikFinito)
 					{
-						// Cleared so a later pass through this state will not start straight away.
+						// Both cleared, so a later pass through this state tries the login again and
+						// waits its own 4 seconds.
 						timerTalrovikFinito = false;
+						flip = false;
 						Deactivator();						
 						PlaceUI(2);                            // attivo TOTEM				
 						PlaceUI(3);                            // attivo TOTEM TEXT				

@@ -137,6 +137,11 @@ public class BestLapTest
 			Assert.Equal(sm.cameraPosizioni[p[1]].transform.position, sm.cameraMain.transform.position);
 			Assert.Equal(sm.cameraPosizioni[p[1]].fieldOfView, sm.cameraMain.fieldOfView);
 		}
+		// a later pass through 100 waits its own 4 s again
+		Gioco.Fai("set _main_state_machine stato 100", "frames 190");
+		Assert.Equal(100, sm.stato);
+		Gioco.Fai("frames 20");
+		Assert.Equal(110, sm.stato);
 	}
 
 	[Fact]
