@@ -19,7 +19,7 @@ public static class Program
 		while (!Application.uscita && (riga = Console.ReadLine()) != null)
 		{
 			try { Esegui(riga); }
-			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("? " + e.Message); }
+			catch (Exception e) { Console.WriteLine("? " + e.Message); }
 		}
 		return 0;
 	}

@@ -78,7 +78,6 @@ namespace UnityEngine
 	{
 		Color[] pixel;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; pixel = new Color[width * height]; }
-		public Color[] GetPixels() { return (Color[])pixel.Clone(); }
 		public void SetPixels(Color[] colori) { pixel = (Color[])colori.Clone(); }
 		public void Apply() { }
 	}
@@ -136,7 +135,7 @@ namespace UnityEngine
 				float t = c.enabled ? c.Interseca(origine, d) : -1;
 				if (t < 0 || t >= migliore) continue;
 				migliore = t;
-				hit = new RaycastHit { collider = c, distance = t, point = origine + d * t };
+				hit = new RaycastHit { collider = c };
 			}
 			return hit.collider != null;
 		}

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Backspace, Return, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow,
-		A, D, S, W, Alpha1, Alpha2, Alpha3, Alpha4, KeypadPeriod, KeypadEnter, JoystickButton1, JoystickButton3
+		Escape, Space, UpArrow, W, KeypadPeriod, KeypadEnter, JoystickButton1, JoystickButton3
 	}
 
 	public struct Touch
@@ -23,10 +22,8 @@ namespace UnityEngine
 		static Touch[] tocchi = new Touch[0];
 		static readonly Dictionary<string, KeyCode> nomi = new Dictionary<string, KeyCode>
 		{
-			{ "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow }, { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow },
-			{ "space", KeyCode.Space }, { "escape", KeyCode.Escape }, { "return", KeyCode.Return }, { "backspace", KeyCode.Backspace },
-			{ "enter", KeyCode.KeypadEnter }, { "[.]", KeyCode.KeypadPeriod }, { "1", KeyCode.Alpha1 }, { "2", KeyCode.Alpha2 },
-			{ "3", KeyCode.Alpha3 }, { "4", KeyCode.Alpha4 },
+			{ "up", KeyCode.UpArrow }, { "space", KeyCode.Space }, { "escape", KeyCode.Escape },
+			{ "enter", KeyCode.KeypadEnter }, { "[.]", KeyCode.KeypadPeriod },
 			// The project's input buttons.
 			{ "esc", KeyCode.Escape }
 		};

@@ -124,8 +124,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -133,16 +131,13 @@ namespace UnityEngine
 	{
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 	}
 
 	public static class Random
 	{
 		static System.Random generatore = new System.Random();
-		public static void InitState(int seme) { generatore = new System.Random(seme); }
 		/// <summary>The top is left out.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generatore.Next(min, max); }
 		/// <summary>Both ends can come out.</summary>
