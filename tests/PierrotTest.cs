@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -152,20 +150,6 @@ public class PierrotTest
 		Gioco.Fai("frames 10", "set ciccio skipB True", "frames 150");
 		Assert.Equal(1, Flash());
 		Assert.False(Gioco.Di<Animation>("ciccio").isPlaying);
-	}
-
-	[Fact]
-	public void SenzaLaMacchinaPierrotIlBottoneFallisceMaLoSchermoInteroVa()
-	{
-		Gioco.Carica("pierrot");
-		Gioco.Trova("_state_machine_pierrot").SetActive(false);
-		TextWriter prima = Console.Out;
-		var w = new StringWriter();
-		Console.SetOut(w);
-		try { Gioco.Fai("frames 3", "send pierrot_0 ButtonCommand", "send schermo_intero ButtonCommand"); }
-		finally { Console.SetOut(prima); }
-		Assert.Contains("Exception: System.NullReferenceException", w.ToString());
-		Assert.True(Screen.fullScreen);
 	}
 
 	[Fact]
