@@ -70,7 +70,7 @@ namespace UnityEngine
 				return new Vector3(Gradi(ax), Gradi(Math.Atan2(m02, m22)), Gradi(Math.Atan2(m10, m11)));
 			}
 		}
-		static float Gradi(double r) { double g = r * 180 / Math.PI % 360; if (g < 0) g += 360; return (float)Math.Round(g, 4) % 360; }
+		static float Gradi(double r) { double g = r * 180 / Math.PI % 360; if (g < 0) g += 360; return (float)(Math.Round(g, 4) % 360) + 0f; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
