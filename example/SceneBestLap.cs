@@ -127,7 +127,7 @@ public static partial class Scene
 
 	/// <summary>
 	/// The race: a 200 m closed track, the prefabs (car, bot, central time, Photon connector), the starting places,
-	/// the HUD under its panel and the throttle button (sc_button_pressed clicked through sc_button_manager_old).
+	/// the HUD under its panel with the throttle button (held on it, seen by the GUI camera), 5 laps after 10 s of practice.
 	/// </summary>
 	static sc_mainframe_best_lap_dob Mainframe(sc_tools toolz, GameObject stateMachine, sc_totem_bestlap totem, Transform hud, Material[] vernici)
 	{
@@ -153,20 +153,14 @@ public static partial class Scene
 		for (int i = 0; i < nomi.Length; i++) testi[i] = Scritta2d(nomi[i], new Vector3(-3, -0.5f - i * 0.4f, 0), hud).gameObject;
 		mf.tachimetroSpeed = testi[0]; mf.tachimetroPower = testi[1]; mf.bestLapMesh = testi[2]; mf.currentLapMesh = testi[3];
 		mf.lastLapMesh = testi[4]; mf.kmTotaliMesh = testi[5]; mf.nicknameMesh = testi[6]; mf.masterMesh = testi[7];
-		mf.throttle = Bottone("throttle", new Vector3(-4, -3, 0), new Vector3(1.5f, 1.5f, 0.1f));
-		mf.throttle.AddComponent<sc_button_pressed>();
-		// after the mainframe: it reads the press in its physics step before sc_button_base clears it
-		mf.throttle.AddComponent<sc_button_base>();
-		sc_button_manager_old bottoni = Oggetto("buttonManager", Vector3.zero).AddComponent<sc_button_manager_old>();
-		bottoni.buttons = new[] { mf.throttle };
-		bottoni.cam = Camera.main;
-		bottoni.menuPannello = hud.gameObject;
-		Bottone("acceleratore", new Vector3(4, -3, 0), new Vector3(1.5f, 1.5f, 0.1f)).AddComponent<sc_button_accelleratore>().cam = Camera.main;
+		mf.throttle = Bottone("throttle", new Vector3(-3, -8, -1), new Vector3(1.5f, 1.5f, 0.1f), hud);
+		mf.throttle.AddComponent<sc_button_accelleratore>().cam = toolz.cameraGui;
 		mf.powerMax = 300;
 		mf.speedAcceleratore = 10;
 		mf.refreshInterval = 0.5f;
 		mf.numeroMaxBot = 3;
-		mf.giriGara = totem.giriGara = 5;
+		mf.giriGara = 5;
+		mf.tempoQualifiche = 10;
 		mf.ztools = toolz.gameObject;
 		mf.stateMachine = stateMachine;
 		mf.totem = totem.gameObject;

@@ -88,6 +88,13 @@ public class sc_car : MonoBehaviour
 		prossimo = (prossimo + 1) % punti.Length;
 	}
 
+	// On the grid: the next pass of point 0 starts a lap afresh.
+	public void InGriglia()
+	{
+		prossimo = 0;
+		partito = false;
+	}
+
 	// Sends this car's record to a player who has just joined.
 	public void AggiornaNuovo()
 	{

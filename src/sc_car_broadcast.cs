@@ -56,9 +56,13 @@ public class sc_car_broadcast : Photon.MonoBehaviour
 		GetComponent<sc_car>().enabled = true;
 	}
 
+	// In griglia i giri delle prove non contano: la gara riparte da zero.
 	public void PosizionaInGriglia(Transform posto)
 	{
 		transform.position = posto.position;
 		transform.rotation = posto.rotation;
+		giri = 0;
+		totalTimeLaps = 0;
+		GetComponent<sc_car>().InGriglia();
 	}
 }

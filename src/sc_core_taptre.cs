@@ -97,18 +97,20 @@ public class sc_core_taptre : MonoBehaviour {
 	}
 
 	public void Pause(){
-
+		Time.timeScale = 0;
 
 	}
 
 	public void PauseExit(){
+		Time.timeScale = 1;
 	}
 
 
 
 
 	public void GameStop(){
-
+		Time.timeScale = 1;
+		GameOver();
 	}
 	
 

@@ -59,7 +59,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 	//
 	private sc_car carS;
 	//
-	private sc_button_pressed throttleS;
+	private sc_button_accelleratore throttleS;
 	private bool playing;
 	//
 	public GameObject totem;
@@ -90,7 +90,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		masterS = masterMesh.GetComponent<tk2dTextMesh>();
 		nicknameS = nicknameMesh.GetComponent<tk2dTextMesh>();
 		//
-		throttleS = throttle.GetComponent<sc_button_pressed>();
+		throttleS = throttle.GetComponent<sc_button_accelleratore>();
 		nicknameS.text = toolz.nickname;
 		if (!offline)
 		{
@@ -109,30 +109,53 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		playing = true;
 		// Starting bot-style power before any lap is finished.
 		aiPower = 180f;
+		// in gara (non nel quiz) il totem parte dalle prove libere
+		if(!isQUIZ)
+		{
+			totemS = totem.GetComponent<sc_totem_bestlap>();
+			totemS.giriGara = giriGara;
+			totemS.durataQualificazione = tempoQualifiche;
+			totemS.stato = 10;
+		}
 	}		
 	
+	/// <summary>
+	/// Ends the race: time runs again, the bots still to come are not made and the car, the bots
+	/// and the central time made here are destroyed.
+	/// </summary>
 	public void GameStop()
 	{		
+		Time.timeScale = 1;
+		playing = false;
+		StopAllCoroutines();
+		boost = false;
+		Destroy(car);
+		Destroy(centralTime);
+		for (int n = 0; n < bot.Length; n++)
+			Destroy(bot[n]);
 	}
 
 	
 	public void Pause()
 	{
+		Time.timeScale = 0;
 	}
 	
 	
 	public void PauseExit()
 	{		
-		
+		Time.timeScale = 1;
 	}
 	/// <summary>
-	/// Destroying a null connector is harmless in offline mode, where none was created.
+	/// Destroying a null connector is harmless in offline mode, where none was created. GameStop
+	/// also removes the offline cars, which PhotonNetwork.DestroyAll does not reach.
 	/// </summary>
 	public void Reset()
 	{
 		stateMachine.GetComponent<sc_state_machine_best_lap>().stato = 0;
 		Destroy(potonConnector);
 		playing=false;
+		GameStop();
 		stateMachine.GetComponent<sc_state_machine_best_lap>().stato = 0;
 	}
 	
@@ -278,7 +301,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 				
 			if(!isQUIZ)
 			{
-				if(throttleS.pressed || Input.GetKey("up") || Input.GetKey ("space")|| Input.GetKey("w"))
+				if(throttleS.accellera || Input.GetKey("up") || Input.GetKey ("space")|| Input.GetKey("w"))
 				{
 					power = power + speedAcceleratore;
 					if(power>powerMax)

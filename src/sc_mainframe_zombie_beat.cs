@@ -16,6 +16,7 @@ public class sc_mainframe_zombie_beat : MonoBehaviour {
 	public void GameStart () {
 		punti = 0;
 		speed = speedIniziale;
+		speedPausa = speedIniziale; // quella che PauseExit rimette
 		// uno zombie arriva camminando da lontano
 		zombieManager.GetComponent<sc_zombie_manager>().Reset();
 	}
@@ -23,14 +24,17 @@ public class sc_mainframe_zombie_beat : MonoBehaviour {
 	public void Pause () {
 		speedPausa = speed;
 		speed = 0;
+		Time.timeScale = 0;
 	}
 
 	public void PauseExit () {
 		speed = speedPausa;
+		Time.timeScale = 1;
 	}
 
 	public void GameStop () {
 		speed = 0;
+		Time.timeScale = 1;
 	}
 
 	public void EscoDalTaj () {

@@ -78,8 +78,8 @@ public class sc_quiz_manager : MonoBehaviour
 		// minus one.
 		if(sp.Length>4) maxProposte = 3;
 		else maxProposte = sp.Length - 1;
-		// Upper bound is exclusive, so the right answer never takes the last slot.
-		idRispostaEsatta = Random.Range(0, maxProposte);
+		// Upper bound is exclusive, so maxProposte + 1 covers every shown slot.
+		idRispostaEsatta = Random.Range(0, maxProposte + 1);
 		// stringa domanda per interfaccia
 		stringaDomandaInterfaccia = domande[idDomandaRandom]+"\n\n";
 		for(int n = 0; n < maxProposte + 1; n++)

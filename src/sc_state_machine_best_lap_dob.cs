@@ -310,6 +310,8 @@ public class sc_state_machine_best_lap_dob : MonoBehaviour {
 		case(1200):
 			Deactivator();
 			PlaceCamera(0);
+			PlaceUI(2);
+			PlaceUI(3);
 			PlaceUI(4);
 			PlaceUI(6);
 			PlaceUI(19);

@@ -74,34 +74,53 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 			break;
 			
 		case(10): //creato il nuovo totem - messaggio "prove libere"			
+			Mex("Free Practice", 0);
+			orarioFineProve = Time.time + durataQualificazione;
+			stato = 20;
 			break;
 			
 			
 		case(20): //prove in corso - classifica		
+			if(Time.time > orarioFineProve) stato = 30;
 			break;
 			
 			
 		case(30): //prove libere concluse - messaggio "tempo a disposizione"		
+			Mex("Practice Over", 0);
+			grigliaOk = false;
+			ClassificaGriglia();
+			stato = 40;
 			break;
 			
 			
 		case(40): //schieramento in griglia - sposta macchine af		
+			if(grigliaOk) stato = 50;
 			break;
 			
 			
 		case(50): //semaforo - messaggio "preparatevi"		
+			Mex("Get Ready!", 0);
+			semaforo.GetComponent<sc_semaforo>().via = true;
+			stato = 60;
 			break;
 			
 		case(60): //semaforo countdown - beep beep		
+			if(semaforo.GetComponent<sc_semaforo>().partenza) stato = 70;
 			break;
 			
 		case(70): //partenza		
+			PartenzaGara();
+			ChartRefresh();
+			stato = 80;
 			break;
 			
 		case(80): // GARA corso -> indicazioni su lap		
+			if(giriRestanti == 0) stato = 90;
 			break;
 			
 		case(90): //bandiera a scacchi		
+			Festeggiamenti();
+			stato = 100;
 			break;
 			
 		case(100): //classifica		

@@ -45,16 +45,17 @@ public class BestLapTest
 		Assert.True(mf.bot[1] != null && mf.bot[2] == null);
 		Gioco.Fai("frames 50");
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("cars").Length);
-		Gioco.Fai("hold up", "frames 34");
+		// the throttle button held
+		Gioco.Fai("press throttle", "frames 34");
 		Assert.Equal(300, Auto.power);
 		Assert.Equal("100 %", T("tachimetroPower"));
-		Gioco.Fai("release up", "frames 4");
-		Assert.Equal(200, Auto.power);
+		Gioco.Fai("release mouse", "frames 4");
+		Assert.Equal(220, Auto.power);
 		// laps add up into the car's record
 		sc_car_broadcast record = Mf.car.GetComponent<sc_car_broadcast>();
 		double somma = 0;
 		Gioco.Fai("hold space");
-		for (int f = 0, giri = 0; f < 400; f++, giri = record.giri)
+		for (int f = 0, giri = 0; f < 400 && giri < 2; f++, giri = record.giri)
 		{
 			Gioco.Fai("frames 1");
 			if (record.giri > giri) somma += record.lastLap;
@@ -70,9 +71,6 @@ public class BestLapTest
 		Assert.StartsWith(" Lap : ", T("currentLapMesh"));
 		Assert.True(float.Parse(T("tachimetroSpeed")) > 100);
 		Assert.Equal(0, c.power);
-		// the throttle button: a click is one step of throttle
-		Gioco.Fai("click throttle", "frames 1");
-		Assert.Equal(10, Auto.power);
 		// bot-style power: the player's power starts each step at the lap's random power
 		Gioco.Fai("set mainframe botBastardActive true");
 		Assert.InRange(Auto.power, 100, 330);
@@ -88,6 +86,7 @@ public class BestLapTest
 		Assert.Equal(PeerState.Joined, PhotonNetwork.connectionStateDetailed);
 		Assert.True(PhotonNetwork.room.open && mf.car != null && mf.bot[0] != null && mf.centralTime != null);
 		Assert.Equal("MASTER", T("masterMesh"));
+		Assert.Equal("Free Practice", T("messageBoard"));
 		Assert.Equal(1, mf.car.GetComponent<PhotonView>().ownerId);
 		Assert.False(mf.car.GetComponent<Rigidbody>().isKinematic);
 		Gioco.Fai("set mainframe hideRoom true", "frames 1");
@@ -167,8 +166,19 @@ public class BestLapTest
 		Assert.True(Mf.enabled && Mf.car != null && attivo(2) && attivo(3) && attivo(4) && !attivo(10));
 		Gioco.Fai("key escape", "frames 1");
 		Assert.True(attivo(20) && !attivo(4));
-		Gioco.Fai("key escape", "frames 1");
-		Assert.True(attivo(4) && attivo(19) && !attivo(20));
+		// paused: the race and the quiz clock stand still; resumed: the question and the HUD again
+		sc_quiz_manager quiz = Gioco.Di<sc_quiz_manager>("mainframe");
+		float t = quiz.tempoTrascorso;
+		Vector3 bot = Mf.bot[0].transform.position;
+		Gioco.Fai("frames 20");
+		Assert.True(t == quiz.tempoTrascorso && bot == Mf.bot[0].transform.position);
+		Gioco.Fai("key escape", "frames 2");
+		Assert.True(attivo(2) && attivo(3) && attivo(4) && attivo(19) && !attivo(20) && quiz.tempoTrascorso > t);
+		// restart: one race, its car and bots; quit: none
+		Gioco.Fai("send _main_state_machine ButtonClick 1400", "frames 200");
+		Assert.Equal(4, Auto4().Length);
+		Gioco.Fai("send _main_state_machine ButtonClick 1600", "frames 1");
+		Assert.Empty(Auto4());
 		Gioco.Fai("send _main_state_machine ButtonClick 5000", "frames 1");
 		Assert.Equal("senza foto", sm.ui[13].GetComponent<tk2dTextMesh>().text);
 		Gioco.Fai("send _main_state_machine ButtonClick 8000");
@@ -191,54 +201,57 @@ public class BestLapTest
 		Assert.Equal("sbagliato", audio.clip.name);
 		Assert.True(quiz.tempoTrascorso < 0.03f);
 		Assert.Equal(quiz.stringaDomandaInterfaccia, T("domanda"));
+		// the right answer falls in every shown slot
+		var posti = new HashSet<string>();
+		for (int i = 0; i < 100; i++) { quiz.AttivaDomanda(); posti.Add(quiz.esattoString); }
+		Assert.Equal(new HashSet<string> { "1", "2", "3", "4" }, posti);
 	}
 
 	[Fact]
-	public void ClassificaGrigliaGaraEReset() // job 10
+	public void ProveGrigliaGaraPodioEReset() // job 10
 	{
 		Offline();
-		Gioco.Fai("hold up", "frames 500");
+		Gioco.Fai("hold up", "frames 450");
 		sc_totem_bestlap totem = Totem;
 		sc_tools toolz = Gioco.Di<sc_tools>("ztools");
 		// practice: the best lap first, in the total column; strips under centerUp
+		Assert.Equal("Free Practice", T("messageBoard"));
 		Assert.Equal("Ugo", Striscia(0, "nick"));
 		Assert.Equal(Tempo(Auto.bestLap), Striscia(0, "totale"));
 		Assert.Equal("", Striscia(0, "bestlap"));
 		Assert.Equal(toolz.centerUp.position.y - 3.5f, totem.chartListoni[1].transform.position.y, 3);
-		// grid: engines off, strips off and back, cars on the slots in ranking order
-		Gioco.Fai("send totem ClassificaGriglia", "frames 1");
+		// practice over: engines off, then the cars on the slots in ranking order, their practice laps gone
+		Gioco.Fai("frames 60");
+		Assert.Equal("Practice Over", T("messageBoard"));
 		Assert.All(Auto4(), b => Assert.False(b.GetComponent<sc_car>().enabled));
-		Gioco.Fai("send totem SpegniListoni 0", "frames 35");
-		Assert.All(totem.chartListoni, l => Assert.False(l.activeSelf));
-		Gioco.Fai("send totem RequestData", "frames 2");
-		Assert.True(totem.chartListoni[0].activeSelf);
-		Gioco.Fai("frames 280");
+		Gioco.Fai("frames 320");
 		Assert.Equal(Gioco.Trova("posto_1").transform.position, Mf.car.transform.position);
-		Assert.False(totem.grigliaOk);
-		Gioco.Fai("frames 200");
-		Assert.True(totem.grigliaOk);
-		// race: by laps, two to go, last lap, finish and engine off
+		Assert.All(Auto4(), b => Assert.True(b.giri == 0 && b.totalTimeLaps == 0));
+		// lights, the race by laps to the finish, the winner, the podium
+		string[] corso = { "Get Ready!", "5 Laps to Go ", "4 Laps to Go ", "3 Laps to Go ", "2 Laps to Go ", "LAST! LAP!",
+			" *** FINISH! ***", "The Winner is: Ugo", "Ready for new Race?" };
+		var visti = new List<string>();
 		sc_car_broadcast io = Mf.car.GetComponent<sc_car_broadcast>();
-		Gioco.Fai("send totem PartenzaGara", "set totem stato 80", "set totem giriGara " + (io.giri + 2), "send totem ChartRefresh");
-		Assert.True(Auto.enabled);
-		var visti = new HashSet<string> { T("messageBoard") };
-		for (int i = 0; i < 1000 && !visti.Contains(" *** FINISH! ***"); i++) { Gioco.Fai("frames 1"); visti.Add(T("messageBoard")); }
-		Assert.Subset(visti, new HashSet<string> { "2 Laps to Go ", "LAST! LAP!", " *** FINISH! ***" });
-		Assert.False(Auto.enabled);
-		Assert.Equal(0, Auto.speed);
-		Assert.Equal(io.giri.ToString(), Striscia(0, "giri"));
-		Assert.Equal(Tempo(io.totalTimeLaps), Striscia(0, "totale"));
-		// the others cross the line too; winner, podium, reset
-		foreach (sc_car_broadcast b in Auto4()) b.SpegniMotore();
-		Gioco.Fai("send totem Festeggiamenti");
-		Assert.Equal("The Winner is: Ugo", T("messageBoard"));
+		float km = Auto.kmTotali;
+		for (int f = 0; f < 4000 && !visti.Contains(corso[8]); f++)
+		{
+			Gioco.Fai("frames 1");
+			if (visti.LastOrDefault() != T("messageBoard")) visti.Add(T("messageBoard"));
+		}
+		Assert.Equal(corso, visti.Where(corso.Contains).Distinct());
+		// five whole laps of the 200 m track, the first from the first pass of the line
+		Assert.Equal(5, io.giri);
+		Assert.InRange(Auto.kmTotali - km, 1, 1.01f);
+		Assert.True(!Auto.enabled && Auto.speed == 0);
 		Assert.True(totem.GetComponent<AudioSource>().isPlaying);
-		Gioco.Fai("frames 210");
-		Assert.Equal("Ready for new Race?", T("messageBoard"));
+		// reset: disconnected, back to the main screen, no cars left; a new race has its own 4 cars
 		Gioco.Fai("frames 310");
 		Assert.Equal(PeerState.Disconnected, PhotonNetwork.connectionStateDetailed);
 		Assert.True(Gioco.Trova("ui_0").activeSelf && !totem.gameObject.activeSelf);
 		Assert.Equal(80, Gioco.Di<sc_state_machine_best_lap>("_main_state_machine").stato);
+		Assert.Empty(Auto4());
+		Gioco.Fai("set _main_state_machine stato 105", "frames 200");
+		Assert.Equal(4, Auto4().Length);
 	}
 
 	[Fact]
@@ -265,8 +278,9 @@ public class BestLapTest
 		Offline();
 		sc_semaforo s = Gioco.Di<sc_semaforo>("semaforo");
 		System.Func<GameObject, string> luce = g => g.GetComponent<Renderer>().sharedMaterial.name;
-		Gioco.Fai("set semaforo via true");
-		Assert.True(s.cameraSemaforo.activeSelf);
+		// the grid done, the race controller turns the lights on
+		for (int f = 0; f < 1200 && luce(s.rossi[0]) == "rosso_spento"; f++) Gioco.Fai("frames 1");
+		Assert.True(s.via && Totem.grigliaOk);
 		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { luce(s.rossi[0]), luce(s.rossi[1]) });
 		Gioco.Fai("frames 61");
 		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { luce(s.rossi[1]), luce(s.rossi[2]) });
@@ -303,8 +317,8 @@ public class BestLapTest
 		Assert.Equal(Vector3.zero, raggi.localPosition);
 		Gioco.Fai("frames 16");
 		Assert.Equal(new Vector3(-1000, -2000, 0), raggi.localPosition);
-		sc_button_accelleratore pedale = Gioco.Di<sc_button_accelleratore>("acceleratore");
-		Gioco.Fai("press acceleratore");
+		sc_button_accelleratore pedale = Gioco.Di<sc_button_accelleratore>("throttle");
+		Gioco.Fai("press throttle");
 		Assert.True(pedale.accellera);
 		Assert.Equal(new Vector3(1.8f, 1.8f, 0.12f), pedale.transform.localScale);
 		Gioco.Fai("release mouse", "frames 1");
@@ -338,7 +352,7 @@ public class BestLapTest
 		int[] giri = { 3, 3, 2, 4 };
 		double[] totali = { 30, 25, 9, 50 };
 		for (int i = 0; i < 4; i++) { b[i].giri = giri[i]; b[i].totalTimeLaps = totali[i]; b[i].lastLap = 8; }
-		Gioco.Fai("set totem stato 80", "send totem ChartRefresh", "frames 1");
+		Gioco.Fai("set totem stato 100", "send totem ChartRefresh", "frames 1");
 		Assert.Equal(new[] { "50", "25", "30", "9" }, Enumerable.Range(0, 4).Select(i => Striscia(i, "totale")));
 		Assert.Equal("LAST! LAP!", T("messageBoard"));
 	}

@@ -106,7 +106,7 @@ public class PierrotTest
 		sc_shift_offset scorre = Gioco.Di<sc_shift_offset>("sfondo");
 		Assert.Equal(0.5f * 61 * 0.02f, scorre.offset, 3);
 		Assert.Equal(scorre.offset, Gioco.Di<Renderer>("sfondo").sharedMaterial.mainTextureOffset.x);
-		Gioco.Di<sc_talrovik_debugger>("debugger").DebugW("ciao", 1);
+		Gioco.Fai("send debugger DebugW ciao 1");
 		Assert.Equal("ciao", Gioco.Di<TextMesh>("debug_1").text);
 		Assert.Equal(Gioco.Trova("_main_state_machine").transform, Gioco.Trova("ui_0").transform.parent);
 		Assert.Null(Gioco.Trova("ui_1").transform.parent);

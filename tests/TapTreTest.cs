@@ -73,11 +73,17 @@ public class TapTreTest
 		Assert.Equal(210, Sm.stato);
 		var schermate = new[] { (300, "11 16 18"), (400, "5 18"), (600, "18 21"), (700, "10 11 18"), (800, "18"), (1000, ""),
 			(2000, "20"), (1200, "1 2 3 4 5 6 19"), (2000, "20"), (1400, "1 2 3 4 5 6 19"), (1600, "0") };
+		Transform palla = Gioco.Trova("ball_1").transform;
 		foreach (var (stato, atteso) in schermate)
 		{
+			Vector3 prima = palla.position;
 			Gioco.Fai(Vai(stato), "frames 2");
 			Assert.Equal(atteso, Schermo());
+			// paused, the balls stand still; resumed or restarted, they glide on
+			if (stato == 2000) { prima = palla.position; Gioco.Fai("frames 20"); Assert.Equal(prima, palla.position); }
+			if (stato == 1200 || stato == 1400) Assert.NotEqual(prima, palla.position);
 		}
+		Assert.False(palla.gameObject.activeSelf);
 		Assert.Equal(new Vector3(0, 0, -10), Camera.main.transform.position);
 		// game over: the score line, and the points into the chart
 		Gioco.Fai("set core punti 42", Vai(4950));
@@ -85,8 +91,7 @@ public class TapTreTest
 		Assert.Equal("Ann Score : 42", Gioco.Di<TextMesh>("comunicazione_score").text);
 		Assert.Equal(42, Gioco.Di<sc_state_machine>("_state_machine").classificaPunti[0]);
 		// the camera glides from the menus' preset to the game's in 2 s
-		Sm.PlaceCameraMuovendo(0, 0.5f);
-		Gioco.Fai("frames 50");
+		Gioco.Fai("send _main_state_machine PlaceCameraMuovendo 0 0.5", "frames 49");
 		Assert.Equal(-11, Camera.main.transform.position.z, 3);
 		Assert.Equal(55, Camera.main.fieldOfView, 3);
 		Gioco.Fai("frames 60");

@@ -36,6 +36,10 @@ public class ZombieBeatTest
 		Gioco.Fai("key escape", "frames 2");
 		Assert.True(Attivo("ui_20") && Ads.bannerVisible);
 		Assert.Equal(0f, Mainframe().speed);
+		// the scene's time stands still under the pause screen
+		float t = Time.time;
+		Gioco.Fai("frames 20");
+		Assert.Equal(t, Time.time);
 		Gioco.Fai("key escape", "frames 2");
 		Assert.Equal(3f, Mainframe().speed);
 		Gioco.Fai("set mainframe punti 9", Vai(1400), "frames 2");
@@ -77,11 +81,13 @@ public class ZombieBeatTest
 		Assert.False(fuoco.activeSelf);
 		Gioco.Fai("send drago SpitFire");
 		Assert.True(fuoco.activeSelf);
-		// dal taj, dopo la pausa: la particella si spegne e il gioco riprende
-		Gioco.Fai(Vai(1000), "frames 2", "key escape", "frames 2", Vai(600), "frames 2", Vai(690), "frames 2");
+		// dal taj: la particella si spegne, il gioco riprende alla sua velocità e va in pausa
+		Gioco.Fai(Vai(1000), "frames 2", Vai(600), "frames 2", Vai(690), "frames 2");
 		Assert.False(Gioco.Trova("particella").activeSelf);
 		Assert.Equal(1100, Stato());
 		Assert.Equal(3f, Mainframe().speed);
+		Gioco.Fai("key escape", "frames 2");
+		Assert.Equal(2100, Stato());
 	}
 
 	[Fact]

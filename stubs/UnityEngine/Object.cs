@@ -243,6 +243,7 @@ namespace UnityEngine
 			c.Avanza();
 			return c;
 		}
+		public void StopAllCoroutines() { Motore.coroutine.RemoveAll(c => c.proprietario == this); }
 	}
 
 	public class Transform : Component
