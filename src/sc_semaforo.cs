@@ -34,7 +34,7 @@ public class sc_semaforo : MonoBehaviour
 
 	void Update()
 	{
-		// partito makes the light sequence run only once per setting of via.
+		// partito makes the light sequence run once per race; its end readies the lights for the next.
 		if(via & !partito)
 		{
 			StartSemaforo();
@@ -86,5 +86,6 @@ public class sc_semaforo : MonoBehaviour
 		{
 			verdi[n].renderer.material = verdeSpento;
 		}
+		via = partito = partenza = false;
 	}
 }

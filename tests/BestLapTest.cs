@@ -252,6 +252,16 @@ public class BestLapTest
 		Assert.Empty(Auto4());
 		Gioco.Fai("set _main_state_machine stato 105", "frames 200");
 		Assert.Equal(4, Auto4().Length);
+		// the second race has its own reds and greens, and starts after them
+		sc_semaforo s = Gioco.Di<sc_semaforo>("semaforo");
+		var luci = new List<string>();
+		for (int f = 0; f < 2000 && T("messageBoard") != corso[1]; f++)
+		{
+			Gioco.Fai("frames 1");
+			string l = s.rossi[0].GetComponent<Renderer>().sharedMaterial.name + s.verdi[0].GetComponent<Renderer>().sharedMaterial.name;
+			if (luci.LastOrDefault() != l) luci.Add(l);
+		}
+		Assert.Equal(new[] { "rosso_spentoverde_spento", "rosso_accesoverde_spento", "rosso_spentoverde_acceso" }, luci);
 	}
 
 	[Fact]
