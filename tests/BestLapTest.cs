@@ -11,6 +11,7 @@ public class BestLapTest
 	static sc_totem_bestlap Totem { get { return Gioco.Di<sc_totem_bestlap>("totem"); } }
 	static string T(string nome) { return Gioco.Di<tk2dTextMesh>(nome).text; }
 	static string Tempo(double t) { return (Mathf.Round((float)(t * 100)) / 100).ToString(); }
+	static string Luce(GameObject g) { return g.GetComponent<Renderer>().sharedMaterial.name; }
 	static sc_car_broadcast[] Auto4() { return GameObject.FindGameObjectsWithTag("cars").Select(g => g.GetComponent<sc_car_broadcast>()).ToArray(); }
 
 	/// <summary>A strip's column ("nick", "giri", "lastlap", "bestlap", "totale").</summary>
@@ -258,7 +259,7 @@ public class BestLapTest
 		for (int f = 0; f < 2000 && T("messageBoard") != corso[1]; f++)
 		{
 			Gioco.Fai("frames 1");
-			string l = s.rossi[0].GetComponent<Renderer>().sharedMaterial.name + s.verdi[0].GetComponent<Renderer>().sharedMaterial.name;
+			string l = Luce(s.rossi[0]) + Luce(s.verdi[0]);
 			if (luci.LastOrDefault() != l) luci.Add(l);
 		}
 		Assert.Equal(new[] { "rosso_spentoverde_spento", "rosso_accesoverde_spento", "rosso_spentoverde_acceso" }, luci);
@@ -287,23 +288,22 @@ public class BestLapTest
 	{
 		Offline();
 		sc_semaforo s = Gioco.Di<sc_semaforo>("semaforo");
-		System.Func<GameObject, string> luce = g => g.GetComponent<Renderer>().sharedMaterial.name;
 		// the grid done, the race controller turns the lights on
-		for (int f = 0; f < 1200 && luce(s.rossi[0]) == "rosso_spento"; f++) Gioco.Fai("frames 1");
+		for (int f = 0; f < 1200 && Luce(s.rossi[0]) == "rosso_spento"; f++) Gioco.Fai("frames 1");
 		Assert.True(s.via && Totem.grigliaOk);
-		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { luce(s.rossi[0]), luce(s.rossi[1]) });
+		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { Luce(s.rossi[0]), Luce(s.rossi[1]) });
 		Gioco.Fai("frames 61");
-		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { luce(s.rossi[1]), luce(s.rossi[2]) });
+		Assert.Equal(new[] { "rosso_acceso", "rosso_spento" }, new[] { Luce(s.rossi[1]), Luce(s.rossi[2]) });
 		Gioco.Fai("frames 184");
-		Assert.All(s.rossi, r => Assert.Equal("rosso_acceso", luce(r)));
+		Assert.All(s.rossi, r => Assert.Equal("rosso_acceso", Luce(r)));
 		Assert.False(s.partenza);
 		Gioco.Fai("frames 35");
-		Assert.All(s.rossi, r => Assert.Equal("rosso_spento", luce(r)));
-		Assert.All(s.verdi, v => Assert.Equal("verde_acceso", luce(v)));
+		Assert.All(s.rossi, r => Assert.Equal("rosso_spento", Luce(r)));
+		Assert.All(s.verdi, v => Assert.Equal("verde_acceso", Luce(v)));
 		Assert.True(s.partenza);
 		Assert.Equal("horn2", s.GetComponent<AudioSource>().clip.name);
 		Gioco.Fai("frames 100");
-		Assert.All(s.verdi, v => Assert.Equal("verde_spento", luce(v)));
+		Assert.All(s.verdi, v => Assert.Equal("verde_spento", Luce(v)));
 		Assert.False(s.cameraSemaforo.activeSelf);
 	}
 
