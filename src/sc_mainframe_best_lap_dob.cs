@@ -259,8 +259,9 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// flip makes the room close only once, not every physics step.
-		if(hideRoom && !flip)
+		// flip makes the room close only once, not every physics step; offline or before the
+		// room is joined there is no room to close.
+		if(hideRoom && !flip && PhotonNetwork.room != null)
 		{
 			PhotonNetwork.room.open = false;
 			flip=true;

@@ -39,9 +39,9 @@ public class sc_quiz_manager : MonoBehaviour
 		TextAsset Txt = (TextAsset)Resources.Load("quiz", typeof(TextAsset));  // unity di merda
 		string Script= Txt.text;
 		Debug.Log("******* "+Script);
-		// Each line is one question; a trailing newline would make an empty last line and fail on
-		// pezzi[1].
-		string[] linee = Script.Split('\n');
+		// Each line is one question; empty lines, such as the one after a trailing newline, are
+		// skipped.
+		string[] linee = Script.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 
 		numeroDomande = linee.Length;
 		domande = new string[numeroDomande];

@@ -135,10 +135,12 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 	
 	private IEnumerator IMex(string messaggio, float durata){
 		messageBoardS.text = messaggio;
-		// A zero duration keeps the message until something else overwrites it.
+		// A zero duration keeps the message until something else overwrites it; a newer message
+		// stays when this one's time is up.
 		if(durata != 0){
 			yield return new WaitForSeconds(durata);
-			messageBoardS.text = "";
+			if(messageBoardS.text == messaggio)
+				messageBoardS.text = "";
 		}
 	}
 	
@@ -187,8 +189,8 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 				/* si ripete per tutti gli elementi precedenti all'elemento della
 				chiave, questo ciclo viene interrotto quando si trova un elemento
 				in cui non è più vero che a[j - 1] > key */
-				for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999 + classificaTemp[j - 1].totalTimeLaps) >
-				((1000-key.giri)*99999999 + key.totalTimeLaps); j--) { 
+				for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
+				((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) { 
 					/* l'elemento viene spostato in avanti di una posizione, in modo
 					da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];
@@ -298,7 +300,8 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 			/* si ripete per tutti gli elementi precedenti all'elemento della
 			chiave, questo ciclo viene interrotto quando si trova un elemento
 			in cui non è più vero che a[j - 1] > key */
-			for(j = i; j > 0 && classificaTemp[j - 1].bestLap > key.bestLap; j--) {
+			for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
+			((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) {
                     /* l'elemento viene spostato in avanti di una posizione, in modo
                     da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];
@@ -329,7 +332,8 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 			/* si ripete per tutti gli elementi precedenti all'elemento della
 			chiave, questo ciclo viene interrotto quando si trova un elemento
 			in cui non è più vero che a[j - 1] > key */
-			for(j = i; j > 0 && classificaTemp[j - 1].bestLap > key.bestLap; j--) {
+			for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
+			((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) {
                     /* l'elemento viene spostato in avanti di una posizione, in modo
                     da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];

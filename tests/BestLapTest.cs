@@ -39,6 +39,8 @@ public class BestLapTest
 	public void GaraOfflineBotGasEGiri() // job 5
 	{
 		Offline();
+		// offline there is no room to close: the HUD and the power run on
+		Gioco.Fai("set mainframe hideRoom true");
 		sc_mainframe_best_lap_dob mf = Mf;
 		Assert.True(mf.car != null && mf.bot[0] != null && mf.centralTime != null && mf.bot[1] == null);
 		Assert.Equal("MASTER", T("masterMesh"));
@@ -365,6 +367,15 @@ public class BestLapTest
 		Gioco.Fai("set totem stato 100", "send totem ChartRefresh", "frames 1");
 		Assert.Equal(new[] { "50", "25", "30", "9" }, Enumerable.Range(0, 4).Select(i => Striscia(i, "totale")));
 		Assert.Equal("LAST! LAP!", T("messageBoard"));
+		// a long race: 34 laps still ahead of 33; the race standings and the podium in the same order
+		for (int i = 0; i < 4; i++) b[i].giri += 30;
+		Gioco.Fai("set totem giriGara 40", "send totem ChartRefresh", "frames 1");
+		Assert.Equal(new[] { "50", "25", "30", "9" }, Enumerable.Range(0, 4).Select(i => Striscia(i, "totale")));
+		foreach (string metodo in new[] { "ClassificaGara", "Festeggiamenti" })
+		{
+			Gioco.Fai("send totem " + metodo, "frames 1");
+			Assert.Equal(new[] { b[3].nickname, b[1].nickname, b[0].nickname, b[2].nickname }, Enumerable.Range(0, 4).Select(i => Striscia(i, "nick")));
+		}
 	}
 
 	[Fact]
