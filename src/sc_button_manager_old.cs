@@ -16,8 +16,12 @@ public class sc_button_manager_old : MonoBehaviour {
 	private int n; //solo per il contatore del for
 
 	public bool	pressed;
+	private Vector3[] scaleIniziali; // la grandezza normale di ogni bottone
 
 	void Awake () {
+		scaleIniziali = new Vector3[buttons.Length];
+		for (n=0; n<buttons.Length; n++)
+			scaleIniziali[n] = buttons[n].transform.localScale;
 	}
 	
 	// Update is called once per frame
@@ -36,7 +40,7 @@ public class sc_button_manager_old : MonoBehaviour {
 						// Every entry in buttons needs an sc_button_pressed component. The script
 						// on that button clears the flag after acting.
 						buttons[n].GetComponent<sc_button_pressed>().pressed = true;
-						StartCoroutine(Bump(buttons[n]));
+						StartCoroutine(Bump(buttons[n], scaleIniziali[n]));
 					}
 				}
 
@@ -46,9 +50,8 @@ public class sc_button_manager_old : MonoBehaviour {
 	}
 
     //fa ingrandire il pulsante premuto
-    IEnumerator Bump (GameObject o) {
+    IEnumerator Bump (GameObject o, Vector3 zcale) {
 
-	Vector3 zcale = o.transform.localScale;
 		
 		o.transform.localScale = zcale*1.2f;
 		

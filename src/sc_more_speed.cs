@@ -38,7 +38,8 @@ public class sc_more_speed : MonoBehaviour
     /// </summary>
     public void Raggi()
     {
-        // demand to coroutine
+        // demand to coroutine; a call within 0.3 s starts the time again
+        StopAllCoroutines();
         StartCoroutine(IRaggi());
     }
 
@@ -47,8 +48,6 @@ public class sc_more_speed : MonoBehaviour
     /// </summary>
     IEnumerator IRaggi()
     {       
-        // Calls overlapping within 0.3 s start separate coroutines; the first to end hides the
-        // rays early.
         rays.transform.localPosition = rayInitialPosition;
         yield return new WaitForSeconds(0.3f);
         rays.transform.localPosition = oblio;

@@ -17,6 +17,7 @@ public class sc_state_machine_best_lap_dob : MonoBehaviour {
 	public Camera[] cameraPosizioni;
 	public bool paid;
 	private int n;
+	private Coroutine uiTemp; // il PlaceUITemp in attesa: Deactivator lo ferma con la sua schermata
 	public int platform;
 	public GameObject comunicazioneScore;
 	public GameObject mainframe;
@@ -421,6 +422,7 @@ public class sc_state_machine_best_lap_dob : MonoBehaviour {
 	
 	//PARTE B FUNZIONI
 	private void Deactivator(){
+		if(uiTemp != null) StopCoroutine(uiTemp);
 		n=0;
 		while (n < ui.Length){
 			ui[n].gameObject.SetActive(false);
@@ -445,12 +447,12 @@ public class sc_state_machine_best_lap_dob : MonoBehaviour {
 	}
 	
 	public void PlaceUITemp(int iu, float idelayON, float idelayOFF){
-		StartCoroutine(IPlaceUITemp(iu, idelayON, idelayOFF));
+		uiTemp = StartCoroutine(IPlaceUITemp(iu, idelayON, idelayOFF));
 	}
 	
 	/// <summary>
 	/// Waits delayON, then shows the panel. If delayOFF is nonzero it hides the panel again after
-	/// that many seconds. A Deactivator call in between does not cancel the pending show.
+	/// that many seconds. A Deactivator call in between cancels the pending show.
 	/// </summary>
 	public IEnumerator IPlaceUITemp(int u, float delayON, float delayOFF){
 		yield return new WaitForSeconds(delayON);

@@ -40,6 +40,10 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
     /// Set true by Temporizzatore and cleared by its coroutine; state 405 polls it.
     /// </summary>
     bool aspetta;
+    /// <summary>
+    /// The pending PlaceUITemp of the screen shown; Deactivator stops it with that screen.
+    /// </summary>
+    Coroutine uiTemp;
 
 	void Start () 
 	{
@@ -434,8 +438,7 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
                 PlaceUI(18); // reticolo
                 PlaceCamera(1);
                 PlaceUI(10); // leaderboard
-                // Shown after 1.2 s, so its coroutine can activate it even if the player has
-                // already left the leaderboard.
+                // Shown after 1.2 s, unless the player has left the leaderboard before then.
                 PlaceUITemp(32, 1.2f, 0f);
                 toolz.ChartBoardRefresh();
                 stato = 710;
@@ -677,6 +680,7 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
     /// </summary>
     void Deactivator() // spegne oggi UI
     {
+        if (uiTemp != null) StopCoroutine(uiTemp);
         for (n = 0; n < ui.Length; ++n)
             ui[n].gameObject.SetActive(false);
     }
@@ -712,7 +716,7 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
     /// </summary>
     public void PlaceUITemp(int iu, float idelayON, float idelayOFF) 
     {
-        StartCoroutine(IPlaceUITemp(iu, idelayON, idelayOFF));
+        uiTemp = StartCoroutine(IPlaceUITemp(iu, idelayON, idelayOFF));
     }
 
     public IEnumerator IPlaceUITemp(int u, float delayON, float delayOFF) // posiziona della UI

@@ -105,7 +105,7 @@ public class sc_zombie_manager : MonoBehaviour
     public void Reset()
     {
         // offset from passed zombie
-        zombieActive = Random.Range (0, 3);
+        zombieActive = Random.Range (0, zombieType.Length);
         
         // Same zombie stays active and just restarts walk, so there is no deactivate and
         // reactivate.

@@ -243,6 +243,7 @@ namespace UnityEngine
 			c.Avanza();
 			return c;
 		}
+		public void StopCoroutine(Coroutine routine) { Motore.coroutine.Remove(routine); }
 		public void StopAllCoroutines() { Motore.coroutine.RemoveAll(c => c.proprietario == this); }
 	}
 
