@@ -189,8 +189,7 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 				/* si ripete per tutti gli elementi precedenti all'elemento della
 				chiave, questo ciclo viene interrotto quando si trova un elemento
 				in cui non è più vero che a[j - 1] > key */
-				for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
-				((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) { 
+				for(j = i; j > 0 && OrdineGara(classificaTemp[j - 1]) > OrdineGara(key); j--) { 
 					/* l'elemento viene spostato in avanti di una posizione, in modo
 					da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];
@@ -300,8 +299,7 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 			/* si ripete per tutti gli elementi precedenti all'elemento della
 			chiave, questo ciclo viene interrotto quando si trova un elemento
 			in cui non è più vero che a[j - 1] > key */
-			for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
-			((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) {
+			for(j = i; j > 0 && OrdineGara(classificaTemp[j - 1]) > OrdineGara(key); j--) {
                     /* l'elemento viene spostato in avanti di una posizione, in modo
                     da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];
@@ -332,8 +330,7 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 			/* si ripete per tutti gli elementi precedenti all'elemento della
 			chiave, questo ciclo viene interrotto quando si trova un elemento
 			in cui non è più vero che a[j - 1] > key */
-			for(j = i; j > 0 && ((1000-classificaTemp[j - 1].giri)*99999999.0 + classificaTemp[j - 1].totalTimeLaps) >
-			((1000-key.giri)*99999999.0 + key.totalTimeLaps); j--) {
+			for(j = i; j > 0 && OrdineGara(classificaTemp[j - 1]) > OrdineGara(key); j--) {
                     /* l'elemento viene spostato in avanti di una posizione, in modo
                     da liberare spazio ("il buco") dove poter effettuare l'inserimento */
 					classificaTemp[j] = classificaTemp[j - 1];
@@ -409,6 +406,14 @@ public class sc_totem_bestlap : Photon.MonoBehaviour {
 				playerCars[r].Trasmetti();
 			}
 		}
+	}
+	
+	/// <summary>
+	/// Race order key: more laps first, then less total time. In double, so that no lap count
+	/// overflows it.
+	/// </summary>
+	private double OrdineGara(sc_car_broadcast car){
+		return (1000-car.giri)*99999999.0 + car.totalTimeLaps;
 	}
 	
 	public void CheckIn(){
