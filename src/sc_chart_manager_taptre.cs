@@ -38,9 +38,7 @@ public class sc_chart_manager_taptre : MonoBehaviour {
 		for(n = 1; n<buttons.Length+1; n++){
 
 			scala = scala + divisore;
-			float temp = menuPannello.transform.position.y;
-
-			GameObject ggg = Instantiate(rulerScore, new Vector3(pp.x, temp + menuBound.extents.y - scala, pp.z), Quaternion.identity) as GameObject;
+			GameObject ggg = Instantiate(rulerScore, new Vector3(pp.x, pp.y + menuBound.extents.y - scala, pp.z), Quaternion.identity) as GameObject;
 
 			ggg.name = "ruler_"+n.ToString();
 			// The inspector objects in buttons are replaced by the new rows; only the array length

@@ -60,7 +60,6 @@ public class sc_core_taptre : MonoBehaviour {
 		//Instanzia
 		for(int n = 0;n<maxBalls;n++){
 			ball[n] = Instantiate(ballBase, Vector3.zero, Quaternion.identity) as GameObject;
-			string num = ((n+1).ToString());
 			ballS[n] = ball[n].GetComponent<sc_ball_taptre>();
 			ball[n].name = ("ball_" + (n+1).ToString());
 			ballS[n].id = n;

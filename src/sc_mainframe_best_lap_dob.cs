@@ -169,8 +169,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		// shared central timer.
 		car = PhotonNetwork.Instantiate(this.carPrefab.name, postoInizialePlayer.position, Quaternion.identity, 0);
 		yoPhotonPlayer = PhotonNetwork.player;
-		bool S=yoPhotonPlayer.isMasterClient;
-		if(S)		
+		if(yoPhotonPlayer.isMasterClient)		
 		{
 			masterS.text = "MASTER";
 			bot[0] = PhotonNetwork.Instantiate(this.botPrefab.name, postoInizialeBot.position, Quaternion.identity, 0);
@@ -197,21 +196,11 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		
 		// Offline objects use plain Instantiate, so they exist only locally.
 		car = Instantiate(carPrefab, postoInizialePlayer.position, Quaternion.identity) as GameObject;
-		bool S=true;
-		if(S)		
-		{
-			masterS.text = "MASTER";
-			bot[0] = Instantiate(botPrefab, postoInizialeBot.position, Quaternion.identity) as GameObject;
-			centralTime = Instantiate(centralTimePrefab, postoInizialeBot.position, Quaternion.identity) as GameObject;
-			bot[0].GetComponent<sc_car>().SplineRoot = splineRoot;
-			bot[0].GetComponent<sc_car>().powerMax = powerMax;	
-		}
-		else
-		{	
-			masterS.text = "client";
-			bot[0].GetComponent<sc_car>().SplineRoot = splineRoot;
-			bot[0].GetComponent<sc_car>().powerMax = powerMax;
-		}
+		masterS.text = "MASTER";
+		bot[0] = Instantiate(botPrefab, postoInizialeBot.position, Quaternion.identity) as GameObject;
+		centralTime = Instantiate(centralTimePrefab, postoInizialeBot.position, Quaternion.identity) as GameObject;
+		bot[0].GetComponent<sc_car>().SplineRoot = splineRoot;
+		bot[0].GetComponent<sc_car>().powerMax = powerMax;	
 		carS = car.GetComponent<sc_car>();
 		carS.SplineRoot = splineRoot;
 		carS.powerMax = powerMax;
@@ -249,8 +238,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 	/// </summary>
 	void OnMasterClientSwitched()
 	{
-		bool S=yoPhotonPlayer.isMasterClient;
-		if(S)		
+		if(yoPhotonPlayer.isMasterClient)		
 		{
 			centralTime = PhotonNetwork.Instantiate(this.centralTimePrefab.name, postoInizialeBot.position, Quaternion.identity, 0);
 		}
@@ -282,9 +270,9 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 				timeToRefresh = Time.time + refreshInterval;  // <<<<< INTERVALLO REFRESH
 			}
 			//
-			bestLapMeshS.text = "  Best Lap : "+(Mathf.Round((float)carS.bestLap*100)/100).ToString();
-			currentLapMeshS.text = " Lap : "+(Mathf.Round((float)carS.currentLap*100)/100).ToString();		
-			lastLapMeshS.text = " Last Lap : "+(Mathf.Round((float)carS.lastLap*100)/100).ToString();
+			bestLapMeshS.text = "  Best Lap : "+(Mathf.Round(carS.bestLap*100)/100).ToString();
+			currentLapMeshS.text = " Lap : "+(Mathf.Round(carS.currentLap*100)/100).ToString();		
+			lastLapMeshS.text = " Last Lap : "+(Mathf.Round(carS.lastLap*100)/100).ToString();
 			// Distance to one decimal: 12.34 shows as 12.3.
 			kmTotaliS.text = (Mathf.Round(carS.kmTotali*10)/10).ToString()+" KM";
 			// The lap flag is cleared here so a new bot power is drawn once per lap.

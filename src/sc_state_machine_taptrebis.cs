@@ -516,8 +516,7 @@ public class sc_state_machine_taptrebis : MonoBehaviour {
 		
 			
 			// For example, "<nick> Score : 42".
-			string y=toolz.nickname+" Score : "+mainframeS.punti;
-			comunicazioneScore.GetComponent<TextMesh>().text=y;
+			comunicazioneScore.GetComponent<TextMesh>().text=toolz.nickname+" Score : "+mainframeS.punti;
 			
 			//invio del nuovo punteggio se player in top ten
 			toolz.ScoreInChart(mainframeS.punti);

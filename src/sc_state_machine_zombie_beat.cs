@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System;
 
 /// <summary>
 /// Screen flow driven by the integer stato: each "enter" state deactivates all UI, places the
@@ -150,7 +149,6 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
                 uiParent[28] = toolz.cameraGui.transform;
                 uiParent[29] = toolz.cameraGui.transform;
                 uiParent[30] = toolz.cameraGui.transform;
-                uiParent[31] = toolz.cameraGui.transform;
                 uiParent[31] = toolz.cameraGui.transform;
                 uiParent[32] = toolz.cameraGui.transform;
                 uiParent[33] = toolz.cameraGui.transform;
@@ -597,10 +595,8 @@ public class sc_state_machine_zombie_beat : MonoBehaviour
                 PlaceUI (7);
                 PlaceCamera(1);
                 PlaceUI(18);
-                String forCom;
                 // Example: nickname "bob" and punti 120 give "bob Score : 120".
-                forCom = toolz.nickname + " Score : " + mainframeS.punti.ToString();
-                comunicazioneScore.GetComponent<TextMesh>().text = forCom;
+                comunicazioneScore.GetComponent<TextMesh>().text = toolz.nickname + " Score : " + mainframeS.punti.ToString();
                 toolz.ScoreInChart(mainframeS.punti);
                 stato = 4960;            
             break;
