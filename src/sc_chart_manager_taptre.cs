@@ -38,12 +38,12 @@ public class sc_chart_manager_taptre : MonoBehaviour {
 		for(n = 1; n<buttons.Length+1; n++){
 
 			scala = scala + divisore;
-			GameObject ggg = Instantiate(rulerScore, new Vector3(pp.x, pp.y + menuBound.extents.y - scala, pp.z), Quaternion.identity) as GameObject;
+			GameObject riga = Instantiate(rulerScore, new Vector3(pp.x, pp.y + menuBound.extents.y - scala, pp.z), Quaternion.identity) as GameObject;
 
-			ggg.name = "ruler_"+n.ToString();
+			riga.name = "ruler_"+n.ToString();
 			// The inspector objects in buttons are replaced by the new rows; only the array length
 			// is used.
-			buttons[n-1] = ggg; 
+			buttons[n-1] = riga; 
 
 			// The row prefab must contain pru/p_posizione with a TextMesh; the lookup relies on
 			// the unique name just assigned.

@@ -66,7 +66,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 	private sc_totem_bestlap totemS;
 	private PhotonPlayer yoPhotonPlayer;
 	public GameObject stateMachine;
-	private GameObject potonConnector;
+	private GameObject photonConnector;
 	public GameObject ztools;
 	private sc_tools toolz;
 	private bool boost;
@@ -94,9 +94,9 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 		nicknameS.text = toolz.nickname;
 		if (!offline)
 		{
-			potonConnector = Instantiate(PhotonConnectPrefab,postoInizialePlayer.position, Quaternion.identity) as GameObject;
+			photonConnector = Instantiate(PhotonConnectPrefab,postoInizialePlayer.position, Quaternion.identity) as GameObject;
 			// metto mainframe in sc_ConnectAndJoinRandom
-			potonConnector.GetComponent<sc_ConnectAndJoinRandom>().mainframe = this.gameObject;	
+			photonConnector.GetComponent<sc_ConnectAndJoinRandom>().mainframe = this.gameObject;	
 		}
 		else  // OFFLINE
 		{
@@ -153,7 +153,7 @@ public class sc_mainframe_best_lap_dob : Photon.MonoBehaviour
 	public void Reset()
 	{
 		stateMachine.GetComponent<sc_state_machine_best_lap>().stato = 0;
-		Destroy(potonConnector);
+		Destroy(photonConnector);
 		playing=false;
 		GameStop();
 		stateMachine.GetComponent<sc_state_machine_best_lap>().stato = 0;

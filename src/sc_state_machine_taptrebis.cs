@@ -44,7 +44,7 @@ public class sc_state_machine_taptrebis : MonoBehaviour {
 	float camStartFov;
 	
 	Vector3 camEndPoint;
-	Quaternion camEndtRotation;
+	Quaternion camEndRotation;
 	bool cameraMuovendo;
 	float camEndFov;
 	float camSpeedMove;
@@ -725,7 +725,7 @@ public class sc_state_machine_taptrebis : MonoBehaviour {
 			
 			
 			camEndPoint=cameraPosizioni[u].transform.localPosition;
-			camEndtRotation=cameraPosizioni[u].transform.localRotation;
+			camEndRotation=cameraPosizioni[u].transform.localRotation;
 			camEndFov=cameraPosizioni[u].fieldOfView;
 			
 			
@@ -744,7 +744,7 @@ public class sc_state_machine_taptrebis : MonoBehaviour {
 			
 			cameraMain.transform.localPosition=Vector3.Lerp (camStartPoint,camEndPoint, avanzamento);
 			
-			cameraMain.transform.localRotation=Quaternion.Lerp (camStartRotation,camEndtRotation, avanzamento);
+			cameraMain.transform.localRotation=Quaternion.Lerp (camStartRotation,camEndRotation, avanzamento);
 			
 			
 			cameraMain.fieldOfView=Mathf.Lerp (camStartFov,camEndFov, avanzamento);
