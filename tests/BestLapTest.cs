@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Best Lap (jobs 5–13): the race, its screens, the quiz, standings, table, lights and helpers.</summary>
+/// <summary>Best Lap: the race, its screens, the quiz, standings, table, lights and helpers.</summary>
 public class BestLapTest
 {
 	static sc_mainframe_best_lap_dob Mf { get { return Gioco.Di<sc_mainframe_best_lap_dob>("mainframe"); } }
@@ -36,7 +36,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void GaraOfflineBotGasEGiri() // job 5
+	public void GaraOfflineBotGasEGiri()
 	{
 		Offline();
 		// offline there is no room to close: the HUD and the power run on
@@ -80,7 +80,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void GaraOnline() // job 6
+	public void GaraOnline()
 	{
 		Gioco.Carica("best_lap");
 		FB.account = "ugo";
@@ -104,7 +104,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void SchermateBestLap() // job 7
+	public void SchermateBestLap()
 	{
 		Gioco.Carica("best_lap");
 		sc_state_machine_best_lap sm = Gioco.Di<sc_state_machine_best_lap>("_main_state_machine");
@@ -147,7 +147,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void SchermateQuiz() // job 8
+	public void SchermateQuiz()
 	{
 		Gioco.Carica("best_lap_dob");
 		sc_state_machine_best_lap_dob sm = Gioco.Di<sc_state_machine_best_lap_dob>("_main_state_machine");
@@ -189,7 +189,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void QuizSpintaEDomandaNuova() // job 9
+	public void QuizSpintaEDomandaNuova()
 	{
 		Quiz();
 		sc_quiz_manager quiz = Gioco.Di<sc_quiz_manager>("mainframe");
@@ -211,7 +211,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void ProveGrigliaGaraPodioEReset() // job 10
+	public void ProveGrigliaGaraPodioEReset()
 	{
 		Offline();
 		Gioco.Fai("hold up", "frames 450");
@@ -268,7 +268,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void TabelloneOrdinato() // job 11
+	public void TabelloneOrdinato()
 	{
 		Offline();
 		Gioco.Fai("hold up", "frames 450");
@@ -286,7 +286,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void Semaforo() // job 12
+	public void Semaforo()
 	{
 		Offline();
 		sc_semaforo s = Gioco.Di<sc_semaforo>("semaforo");
@@ -310,7 +310,7 @@ public class BestLapTest
 	}
 
 	[Fact]
-	public void AiutiDiGara() // job 13
+	public void AiutiDiGara()
 	{
 		Gioco.Carica("best_lap");
 		// another player's copy turns kinematic on waking, ours does not

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The `pierrot` scene: its buttons, the photographer, the tap and pause buttons and the helpers (jobs 17–22).</summary>
+/// <summary>The `pierrot` scene: its buttons, the photographer, the tap and pause buttons and the helpers.</summary>
 public class PierrotTest
 {
 	static int Flash() { return Motore.oggetti.FindAll(o => o.name == "flash(Clone)").Count; }
@@ -113,7 +113,7 @@ public class PierrotTest
 		Assert.Equal(50, Gioco.Di<sc_state_machine_BASE>("_main_state_machine").stato);
 	}
 
-	// Rules the jobs rest on.
+	// Rules the scene rests on.
 
 	[Fact]
 	public void UnClicFuoriDaiTastiElencatiNonPremeNulla()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>TapTre (scenes taptrebis and taptre), played from the start: jobs 1-4 of shared/JOBS.md, then their rules.</summary>
+/// <summary>TapTre (scenes taptrebis and taptre), played from the start, then their rules.</summary>
 public class TapTreTest
 {
 	static sc_state_machine_taptrebis Sm { get { return Gioco.Di<sc_state_machine_taptrebis>("_main_state_machine"); } }
@@ -19,7 +19,7 @@ public class TapTreTest
 	static GameObject Riga(int n, string parte) { return GameObject.Find("ruler_" + n + "/" + parte); }
 
 	[Fact]
-	public void Job1_PalleNumerateScivolanoVersoMeteNellArea()
+	public void PalleNumerateScivolanoVersoMeteNellArea()
 	{
 		Gioco.Carica("taptrebis");
 		Gioco.Fai("frames 3");
@@ -54,7 +54,7 @@ public class TapTreTest
 	}
 
 	[Fact]
-	public void Job2_SchermateDallaSceltaDelNickAllUscita()
+	public void SchermateDallaSceltaDelNickAllUscita()
 	{
 		Gioco.Carica("taptrebis");
 		Gioco.Fai("frames 2");
@@ -102,7 +102,7 @@ public class TapTreTest
 	}
 
 	[Fact]
-	public void Job3_TaptreMenuEClassificaDaiBottoni()
+	public void TaptreMenuEClassificaDaiBottoni()
 	{
 		Gioco.Carica("taptre");
 		Gioco.Fai("frames 2");
@@ -133,7 +133,7 @@ public class TapTreTest
 	}
 
 	[Fact]
-	public void Job4_TabelloneRigheOrdinateEUnTocco()
+	public void TabelloneRigheOrdinateEUnTocco()
 	{
 		Gioco.Carica("taptrebis");
 		Gioco.Fai("type Ann\\n", Vai(700));

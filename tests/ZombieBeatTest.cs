@@ -26,7 +26,7 @@ public class ZombieBeatTest
 	static void Menu() { Gioco.Carica("zombie_beat"); Gioco.Fai("type Ugo\\n", "frames 3"); }
 
 	[Fact]
-	public void Job14_PartitaPausaRestartGameOverUscita()
+	public void PartitaPausaRestartGameOverUscita()
 	{
 		Menu();
 		Assert.True(Attivo("ui_0") && Ads.bannerVisible);
@@ -55,7 +55,7 @@ public class ZombieBeatTest
 	}
 
 	[Fact]
-	public void Job15_ZombieCamminaGiraEUrla()
+	public void ZombieCamminaGiraEUrla()
 	{
 		Menu();
 		Gioco.Fai(Vai(1000), "frames 2", "send zombieManager Gira");
@@ -69,7 +69,7 @@ public class ZombieBeatTest
 	}
 
 	[Fact]
-	public void Job16_FuocoAMascelleAperteSputaFuocoETaj()
+	public void FuocoAMascelleAperteSputaFuocoETaj()
 	{
 		Menu();
 		GameObject fuoco = Gioco.Trova("fuoco");
